@@ -1,0 +1,5 @@
+public class Const {
+	public enum MODE {
+		MISSION
+	}
+}
