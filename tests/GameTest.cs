@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,8 @@ public abstract class GameTest : IDisposable
 	protected static void Start(string scene) => Host.Start(scene, PlayerPrefs.path);
 
 	protected static void Run(params string[] commands) => Array.ForEach(commands, c => Host.Run(c));
+
+	protected static GameObject[] Lit() => Engine.Objects().Where(g => g.tag == "brightlight").ToArray();
 
 	public void Dispose() => File.Delete(prefs);
 }
