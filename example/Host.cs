@@ -111,7 +111,12 @@ public static class Host
 			if (tmp != null) sb.AppendLine($"  {Path(g)}: \"{tmp.text}\"");
 			Image image = g.GetComponent<Image>();
 			if (image != null) sb.AppendLine($"  {Path(g)}: [{image.sprite}]");
+			Renderer renderer = g.GetComponent<Renderer>();
+			if (renderer != null && !(renderer is SpriteRenderer)) sb.AppendLine($"  {Path(g)}: material {renderer.material}");
+			string trigger = g.GetComponent<Animator>()?.lastTrigger;
+			if (trigger != null) sb.AppendLine($"  {Path(g)}: animation {trigger}");
 		}
+		sb.AppendLine("particles: " + string.Join(", ", objects.Where(g => g.GetComponent<ParticleSystem>()?.isPlaying == true).Select(Path)));
 		sb.AppendLine("lit: " + string.Join(", ", objects.Where(g => g.tag == "brightlight").Select(g => g.name)));
 		foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource>())
 		{

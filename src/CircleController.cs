@@ -39,6 +39,7 @@ public class CircleController : MonoBehaviour
                 canEnd = false;
                 mat.SetFloat("_InnerRadius", 0);
                 mat.SetFloat("_OuterRadius", 0);
+                return;
             }
             else
             {

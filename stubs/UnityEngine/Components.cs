@@ -111,6 +111,8 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) => floats[name] = value;
 
 		public float GetFloat(string name) => floats.GetValueOrDefault(name);
+
+		public override string ToString() => string.Join(", ", floats.Select(f => $"{f.Key}={f.Value:0.000}"));
 	}
 
 	public class Renderer : Component
