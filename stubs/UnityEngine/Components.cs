@@ -23,8 +23,6 @@ namespace UnityEngine
 		public static Vector3 one => new Vector3(1, 1, 1);
 
 		public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
-
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
 	public struct Color

@@ -23,8 +23,6 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object =>
 			Engine.Objects().SelectMany(g => g.components).OfType<T>().ToArray();
 
-		internal Object Copy() => (Object)MemberwiseClone();
-
 		public override string ToString() => name;
 	}
 
@@ -49,7 +47,6 @@ namespace UnityEngine
 		internal Component Attach(Component c)
 		{
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			Engine.Awaken(this);
 			return c;
@@ -88,7 +85,6 @@ namespace UnityEngine
 			if (parent != null) parent.children.Remove(this); else Engine.roots.Remove(gameObject);
 			parent = p;
 			if (p != null) p.children.Add(this); else Engine.roots.Add(gameObject);
-			Engine.Awaken(gameObject);
 		}
 
 		public Transform Find(string n) => children.FirstOrDefault(c => c.gameObject.name == n);
