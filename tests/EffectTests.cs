@@ -6,8 +6,6 @@ using Xunit;
 
 public class EffectTests : GameTest
 {
-	static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
-
 	static int Balls() => Engine.Objects().Count(g => g.name == "MirrorBall(Clone)");
 
 	[Fact]
@@ -20,7 +18,7 @@ public class EffectTests : GameTest
 		void TapAtCombo(int combo)
 		{
 			while (gm.GetComboCount() < combo) gm.Combo(0);
-			Run("tap " + Lit()[0].name);
+			TapLit();
 		}
 
 		GameObject lit = Lit()[0];
@@ -41,7 +39,7 @@ public class EffectTests : GameTest
 		Assert.True(spot.spPs[0].isPlaying);
 		Assert.Equal(2, Balls());
 
-		Run("tap " + Engine.Objects().First(g => g.name.StartsWith("button_") && g.tag != "brightlight").name);
+		TapUnlit();
 		Assert.Equal(0, gm.GetComboCount());
 		Assert.Equal(0, Balls());
 		Assert.DoesNotContain(spot.ps.Concat(spot.spPs), p => p.isPlaying);
@@ -55,7 +53,7 @@ public class EffectTests : GameTest
 		Run("click Button");
 		Assert.True(Flat(1).isPlaying);
 		Run("click Button", "wait 0.133");
-		Material ring = GameObject.Find("Button").transform.Find("Plane").GetComponent<Renderer>().material;
+		Material ring = Get<Renderer>("Button/Plane").material;
 		Assert.Equal(0.2639, ring.GetFloat("_OuterRadius"), 2);
 		Assert.Equal(0.05, ring.GetFloat("_InnerRadius"), 2);
 		Assert.False(Flat(2).isPlaying);

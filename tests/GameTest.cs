@@ -24,6 +24,20 @@ public abstract class GameTest : IDisposable
 
 	protected static void Run(params string[] commands) => Array.ForEach(commands, c => Host.Run(c));
 
+	protected static GameObject Find(string path) =>
+		path.Split('/').Skip(1).Aggregate(GameObject.Find(path.Split('/')[0]).transform, (t, n) => t.Find(n)).gameObject;
+
+	protected static T Get<T>(string path) => Find(path).GetComponent<T>();
+
+	protected static string Text(string path) => Get<UnityEngine.UI.Text>(path).text;
+
+	protected static void TapLit(int times = 1)
+	{
+		for (int i = 0; i < times; i++) Run("tap " + Lit()[0].name);
+	}
+
+	protected static void TapUnlit() => Run("tap " + Engine.Objects().First(g => g.name.StartsWith("button_") && g.tag != "brightlight").name);
+
 	protected static GameObject[] Lit() => Engine.Objects().Where(g => g.tag == "brightlight").ToArray();
 
 	public void Dispose() => File.Delete(prefs);

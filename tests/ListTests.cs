@@ -7,8 +7,6 @@ using Xunit;
 
 public class ListTests : GameTest
 {
-	static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
-
 	static MissionSelectButton[] Buttons() => Object.FindObjectsOfType<MissionSelectButton>();
 
 	static string[] Stars(MissionSelectButton b) => b.stars.Select(s => s.sprite.name).ToArray();
@@ -22,7 +20,7 @@ public class ListTests : GameTest
 		Assert.Equal("locked", only.GetComponent<Image>().sprite.name);
 		Assert.Equal("1", only.missionNo.text);
 		Assert.Equal(("0", "0"), (Text("StarCount"), Text("StarTotal")));
-		Assert.Equal("menu", GameObject.Find("BGM").GetComponent<AudioSource>().clip.name);
+		Assert.Equal("menu", Get<AudioSource>("BGM").clip.name);
 		Assert.Contains(Ad.Calls, c => c.StartsWith("BannerView") && c.EndsWith("load"));
 	}
 
@@ -51,7 +49,7 @@ public class ListTests : GameTest
 		Run("click 3", "wait 0.6");
 		Assert.Contains(Ad.Calls, c => c.EndsWith("hide"));
 		Assert.NotNull(GameObject.Find("LoadingCanvas(Clone)"));
-		Assert.True(GameObject.Find("BGM").GetComponent<AudioSource>().volume < 1);
+		Assert.True(Get<AudioSource>("BGM").volume < 1);
 		Assert.Equal("select", SceneManager.GetActiveScene().name);
 		Run("wait 0.6");
 		Assert.Equal("mission", SceneManager.GetActiveScene().name);

@@ -10,16 +10,12 @@ using Xunit;
 
 public class MissionTests : GameTest
 {
-	static GameObject Find(string path) => path.Split('/').Skip(1).Aggregate(GameObject.Find(path.Split('/')[0]).transform, (t, n) => t.Find(n)).gameObject;
-
-	static string Text(string path) => Find(path).GetComponent<Text>().text;
-
 	static void Play(int mission, int taps, float waitBefore = 0)
 	{
 		Param.missionNo = mission;
 		Start("mission");
 		Run("click START", "wait 3.05", "wait " + waitBefore);
-		for (int i = 0; i < taps; i++) Run("tap " + Lit()[0].name);
+		TapLit(taps);
 		Run("wait 1.6");
 	}
 
@@ -34,7 +30,7 @@ public class MissionTests : GameTest
 		ButtonController[] buttons = UnityEngine.Object.FindObjectsOfType<ButtonController>();
 		Assert.Equal(new[] { "button_0", "button_1", "button_2", "button_3", "button_4" }, buttons.Select(b => b.gameObject.name));
 		Assert.All(buttons, b => Assert.Equal((1.6f, 1.4f), (b.transform.localScale.x, b.GetComponent<CircleCollider2D>().radius)));
-		AudioSource music = GameObject.Find("MissionBGM").GetComponent<AudioSource>();
+		AudioSource music = Get<AudioSource>("MissionBGM");
 		Assert.True(music.isPlaying);
 		Assert.Equal(0.5f, music.volume);
 
@@ -43,10 +39,10 @@ public class MissionTests : GameTest
 		Assert.Equal("COUNT : 9", Text("Canvas/ScoreText"));
 		Assert.Equal("normal", lit.GetComponent<AudioSource>().lastOneShot.name);
 		Assert.NotEqual(lit, Assert.Single(Lit()));
-		for (int i = 0; i < 6; i++) Run("tap " + Lit()[0].name);
-		Assert.Equal(0, Find("Canvas/ScoreText").GetComponent<Text>().color.g);
-		Run("tap " + Lit()[0].name);
-		Assert.Equal(("COUNT : 2", 1f), (Text("Canvas/ScoreText"), Find("Canvas/ScoreText").GetComponent<Text>().color.g));
+		TapLit(6);
+		Assert.Equal(0, Get<Text>("Canvas/ScoreText").color.g);
+		TapLit();
+		Assert.Equal(("COUNT : 2", 1f), (Text("Canvas/ScoreText"), Get<Text>("Canvas/ScoreText").color.g));
 	}
 
 	[Fact]
@@ -71,7 +67,7 @@ public class MissionTests : GameTest
 		Ad.Calls.Clear();
 		Play(0, 10);
 		Assert.Equal(new[] { true, true, true }, Stars());
-		Assert.Equal("MISSION 1", Find("Canvas/Result/Clear/ClearTitle").GetComponent<TMPro.TextMeshProUGUI>().text);
+		Assert.Equal("MISSION 1", Get<TMPro.TextMeshProUGUI>("Canvas/Result/Clear/ClearTitle").text);
 		Assert.False(Find("Canvas/Result/Failed").activeSelf);
 		Assert.Equal(111, new StageClearController().GetStarCountAtStage(0));
 		Assert.Equal(0, new StageClearController().GetClearStage());
@@ -96,8 +92,8 @@ public class MissionTests : GameTest
 		Param.missionNo = 0;
 		Start("mission");
 		Run("click START", "wait 3.05", "wait 8.6");
-		Run("tap " + Engine.Objects().First(g => g.name.StartsWith("button_") && g.tag != "brightlight").name);
-		for (int i = 0; i < 10; i++) Run("tap " + Lit()[0].name);
+		TapUnlit();
+		TapLit(10);
 		Run("wait 1.6");
 		Assert.Equal(new[] { true, false, false }, Stars());
 		Assert.Equal(111, new StageClearController().GetStarCountAtStage(0));
