@@ -61,9 +61,12 @@ public static class Host
 			case "wait":
 				for (int i = 0; i < Math.Round(Number(arg) / FrameTime) && !Engine.quitRequested; i++) Engine.Frame(FrameTime);
 				return "";
-			case "key" when arg == "escape":
+			case "key" when w.ElementAtOrDefault(1) == "escape":
 				Engine.PressKey(KeyCode.Escape);
-				break;
+				Engine.Frame(FrameTime);
+				if (w.Length == 3) Run("wait " + w[2]);
+				Engine.ReleaseKey();
+				return "";
 			case "pause":
 			case "resume":
 				Engine.Pause(w[0] == "pause");

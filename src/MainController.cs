@@ -17,9 +17,7 @@ public class MainController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-		// GetKey is true on every frame the key is held, so one press can call LoadScene more than
-		// once.
-		if((Application.platform == RuntimePlatform.Android) && Input.GetKey(KeyCode.Escape))
+		if((Application.platform == RuntimePlatform.Android) && Input.GetKeyDown(KeyCode.Escape))
         {
 			if (SceneManager.GetActiveScene().buildIndex == 0)
 			{

@@ -129,10 +129,10 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
-	public void EscapeLeavesTheMissionThenQuitsFromTheList()
+	public void EscapeHeldLeavesTheMissionOnceThenQuitsFromTheList()
 	{
 		Start("mission");
-		Run("key escape");
+		Run("key escape 0.5");
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 		Assert.False(Engine.quitRequested);
 		Run("key escape");
