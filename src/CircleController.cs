@@ -23,8 +23,6 @@ public class CircleController : MonoBehaviour
     void Start()
     {
         mat = GetComponent<Renderer>().material;
-
-        mat = GetComponent<Renderer>().material;
     }
 
     // Update is called once per frame
@@ -39,13 +37,8 @@ public class CircleController : MonoBehaviour
                 canEnd = false;
                 mat.SetFloat("_InnerRadius", 0);
                 mat.SetFloat("_OuterRadius", 0);
-                return;
             }
-            else
-            {
-                return;
-            }
-            
+            return;
         }
         seconds += Time.deltaTime;
         // Radius = (t/limit)^exponent * size; at half time with exponent 0.6 the outer is about
