@@ -112,7 +112,7 @@ public class ButtonController : MonoBehaviour
             judgeSr.sprite = judgeSprites[0];
             ParticleSystem.Burst[] bursts = new ParticleSystem.Burst[]
             {
-                new ParticleSystem.Burst(0.0f,(short)30)
+                new ParticleSystem.Burst(0.0f,30)
             };
             judgeParticle.emission.SetBursts(bursts);
             judgeParticle.Play(true);
@@ -124,7 +124,7 @@ public class ButtonController : MonoBehaviour
             judgeSr.sprite = judgeSprites[1];
             ParticleSystem.Burst[] bursts = new ParticleSystem.Burst[]
             {
-                new ParticleSystem.Burst(0.0f,(short)10)
+                new ParticleSystem.Burst(0.0f,10)
             };
             judgeParticle.emission.SetBursts(bursts);
             judgeParticle.Play(true);

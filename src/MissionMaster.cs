@@ -35,7 +35,7 @@ public class MissionMaster : GameMaster {
 	}
 	
 	void Start () {
-		float aspectRatio = (float)Screen.width/(float)Screen.height;
+		float aspectRatio = (float)Screen.width/Screen.height;
 		// On screens narrower than 16:9 the orthographic size grows so that the full width fits,
 		// e.g. 4:3 gives 5 * 1.778 / 1.333 = 6.67.
 		if(aspectRatio<1.7777778f){

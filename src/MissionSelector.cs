@@ -37,7 +37,7 @@ public class MissionSelector : MonoBehaviour
         // mission 1.
         for (var i = 0; i < scc.GetClearStage() + 2; i++)
         {
-            GameObject button = (GameObject)Instantiate(missionSelectButtonObj);
+            GameObject button = Instantiate(missionSelectButtonObj);
 
             // ボタンの親要素を指定する
             button.transform.SetParent(content, false);
