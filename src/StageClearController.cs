@@ -200,7 +200,7 @@ public class StageClearController {
 		if (star == null) {
 			return 0;
 		}
-		return clear.starCounts.Find(c => c.stageNo == stageNo).starCount;
+		return star.starCount;
 	}
 
 	public int GetClearStage(){
