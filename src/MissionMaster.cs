@@ -27,8 +27,8 @@ public class MissionMaster : GameMaster {
 	/// Button ids hidden for 8-button missions (3 removed from 11) and for 5-button missions (6
 	/// removed).
 	/// </summary>
-	protected int[] buttons1 = { 6,7,9 };
-	protected int[] buttons2 = { 5,6,7,8,9,10 };
+	protected int[] hiddenIdsFor8Buttons = { 6,7,9 };
+	protected int[] hiddenIdsFor5Buttons = { 5,6,7,8,9,10 };
 
 	void Awake () {
 		bc = FindObjectOfType<BGMController>();
@@ -52,9 +52,9 @@ public class MissionMaster : GameMaster {
 
 		int[] deactivateButtonIds = null;
 		if (MissionParameter.missions [Param.missionNo].buttonCnt == 8) {
-			deactivateButtonIds = buttons1;
+			deactivateButtonIds = hiddenIdsFor8Buttons;
 		} else if (MissionParameter.missions [Param.missionNo].buttonCnt == 5) {
-			deactivateButtonIds = buttons2;
+			deactivateButtonIds = hiddenIdsFor5Buttons;
 		}
 		// Buttons must be hidden before FindObjectsOfType, because that call skips inactive
 		// objects and so only the remaining buttons get scaled.
@@ -69,10 +69,10 @@ public class MissionMaster : GameMaster {
 			foreach (ButtonController btn in lightBtns) {
 				// This is a reference comparison against the arrays, which works because
 				// deactivateButtonIds is assigned one of them directly.
-				if (deactivateButtonIds == buttons1) {
+				if (deactivateButtonIds == hiddenIdsFor8Buttons) {
 					btn.transform.localScale = btn.transform.localScale*1.3f;
 					btn.GetComponent<CircleCollider2D> ().radius = btn.GetComponent<CircleCollider2D> ().radius * 1.2f;
-				} else if (deactivateButtonIds == buttons2) {
+				} else if (deactivateButtonIds == hiddenIdsFor5Buttons) {
 					btn.transform.localScale = btn.transform.localScale*1.6f;
 					btn.GetComponent<CircleCollider2D> ().radius = btn.GetComponent<CircleCollider2D> ().radius * 1.4f;
 				}
@@ -123,9 +123,9 @@ public class MissionMaster : GameMaster {
 			Failed();
 		}
 
-		ResultAdManager counter = FindObjectOfType<ResultAdManager> ();
-		if (counter) {
-			counter.ShowBanner ();
+		ResultAdManager resultAd = FindObjectOfType<ResultAdManager> ();
+		if (resultAd) {
+			resultAd.ShowBanner ();
 		}
 	}
 
