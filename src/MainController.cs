@@ -45,17 +45,17 @@ public class MainController : MonoBehaviour
 			// gives 604800 + 9.5 h = 639000 s.
 			if (System.DateTime.Now.Hour <= 7 || System.DateTime.Now.Hour >= 10)
 			{
-				var ch = 1; // 何日後の8時0分
+				var daysAhead = 1; // 何日後の8時0分
 				if (System.DateTime.Now.Hour <= 7)
 				{
-					ch = 0;
+					daysAhead = 0;
 				}
 
-				var tmw = new System.DateTime(System.DateTime.Now.AddDays(ch).Year, System.DateTime.Now.AddDays(ch).Month, System.DateTime.Now.AddDays(ch).Day, 8, 0, 0);
-				var nc = tmw - System.DateTime.Now;
+				var nextEight = new System.DateTime(System.DateTime.Now.AddDays(daysAhead).Year, System.DateTime.Now.AddDays(daysAhead).Month, System.DateTime.Now.AddDays(daysAhead).Day, 8, 0, 0);
+				var untilEight = nextEight - System.DateTime.Now;
 				// Only the hour, minute and second parts are added, which holds because the gap to
 				// 8:00 is always under one day.
-				triggerTime += nc.Hours * 3600 + nc.Minutes * 60 + nc.Seconds;
+				triggerTime += untilEight.Hours * 3600 + untilEight.Minutes * 60 + untilEight.Seconds;
 			}
 
 			string notificationMessage = string.Empty;
